@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Ownskit.Utils;
@@ -1385,6 +1386,111 @@ namespace gta2checklist
             }
         }
 
+
+        private void gta2_100()
+        {
+            read_gta2(true);
+        }
+
+        private void gta2_mission()
+        {
+            read_gta2(false);
+        }
+
+        private void read_gta2(bool full)
+        {
+            Process[] gta2 = Process.GetProcessesByName("gta2");
+            if (gta2.Length == 0)
+            {
+                return;
+            }
+            IntPtr processHandle = OpenProcess(PROCESS_WM_READ, false, gta2[0].Id);
+            int handle = (int)processHandle;
+            ulong game = read_value(handle, 0x5EB4FC);
+            player_val = (int)read_value(handle, game + 0x38);
+            money_val = read_value(handle, (ulong)player_val + 0x2D4);
+            ulong script = read_value(handle, 0x6644BC);
+            score_val = read_value(handle, script + 0x310);
+            ulong jb = read_value(handle, read_value(handle, script + 0x328));
+            ulong gang1 = read_value(handle, read_value(handle, script + 0x32C));
+            ulong gang2 = read_value(handle, read_value(handle, script + 0x330));
+            ulong gang3 = read_value(handle, read_value(handle, script + 0x334));
+            ulong kf = read_value(handle, read_value(handle, script + 0x338));
+            ulong tk = read_value(handle, 0x5EC5E4);
+            CloseHandle(processHandle);
+            if (score_val == 1000000)
+            {
+                yak_val = gang1;
+                za1_val = gang2;
+                lny_val = gang3;
+                jb1_val = jb;
+                label_d1.Text = yak_val + " / 7";
+                label_d2.Text = za1_val + " / 7";
+                label_d3.Text = lny_val + " / 7";
+                label_d4.Text = jb1_val + " / 22";
+                if (full)
+                {
+                    kf1_val = kf;
+                    tk1_val = tk;
+                    label_d5.Text = kf1_val + " / 20";
+                    label_d6.Text = tk1_val + " / 50";
+                }
+            }
+            else if (score_val == 3000000)
+            {
+                rdn_val = gang1;
+                srs_val = gang2;
+                za2_val = gang3;
+                jb2_val = jb;
+                label_r1.Text = rdn_val + " / 7";
+                label_r2.Text = srs_val + " / 7";
+                label_r3.Text = za2_val + " / 7";
+                label_r4.Text = jb2_val + " / 22";
+                if (full)
+                {
+                    kf2_val = kf;
+                    tk2_val = tk;
+                    label_r5.Text = kf2_val + " / 20";
+                    label_r6.Text = tk2_val + " / 50";
+                }
+            }
+            else if (score_val == 5000000)
+            {
+                kri_val = gang1;
+                za3_val = gang2;
+                rus_val = gang3;
+                jb3_val = jb;
+                label_i1.Text = kri_val + " / 7";
+                label_i2.Text = za3_val + " / 7";
+                label_i3.Text = rus_val + " / 7";
+                label_i4.Text = jb3_val + " / 22";
+                if (full)
+                {
+                    kf3_val = kf;
+                    tk3_val = tk;
+                    label_i5.Text = kf3_val + " / 20";
+                    label_i6.Text = tk3_val + " / 50";
+                }
+            }
+            if (gameReset && player_val != 0)
+            {
+                gameReset = false;
+                timing = true;
+                startTime = DateTime.Now;
+            }
+            else if (timing && money_val >= score_val)
+            {
+                stop_time();
+            }
+        }
+
+        private ulong read_value(int handle, ulong address)
+        {
+            byte[] buffer = new byte[4];
+            int bytesRead = 0;
+            ReadProcessMemory(handle, (int)address, buffer, buffer.Length, ref bytesRead);
+            return GetUlongFrom4Bytes(buffer);
+        }
 
         private ulong GetUlongFrom4Bytes(byte[] buf)
         {
