@@ -1527,6 +1527,8 @@ namespace gta2checklist
             timer.Stop();
             gameReset = true;
             timing = false;
+            timerPaused = false;
+            pausedEscape = false;
             player_val = 0;
             score_val = 1;
             money_val = 1;
@@ -1555,6 +1557,10 @@ namespace gta2checklist
         {
             timer.Stop();
             timer.Dispose();
+            if (keyListener != null)
+            {
+                keyListener.Dispose();
+            }
         }
         private void stop_time()
         {

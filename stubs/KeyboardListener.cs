@@ -1,7 +1,7 @@
 // Stand-in for Ownskit.Utils (KeyboardListener, RawKeyEventHandler, RawKeyEventArgs): on Windows a
 // global low-level keyboard hook, which no registry serves. This one hears the key messages of the
 // program's own windows through Application.AddMessageFilter and raises KeyDown and KeyUp with the
-// key's virtual-key code.
+// key's virtual-key code, until it is disposed.
 using System;
 using System.Windows.Forms;
 
@@ -19,7 +19,7 @@ namespace Ownskit.Utils
         }
     }
 
-    public class KeyboardListener : IMessageFilter
+    public class KeyboardListener : IMessageFilter, IDisposable
     {
         private const int WM_KEYDOWN = 0x0100;
         private const int WM_KEYUP = 0x0101;
@@ -45,6 +45,11 @@ namespace Ownskit.Utils
                 KeyUp(this, new RawKeyEventArgs((int)m.WParam));
             }
             return false;
+        }
+
+        public void Dispose()
+        {
+            Application.RemoveMessageFilter(this);
         }
     }
 }

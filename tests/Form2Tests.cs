@@ -63,15 +63,10 @@ namespace gta2checklist.Tests
             return form;
         }
 
-        // Form2 never removes its keyboard listener; the tests do, so that a closed form hears no keys.
         public void Dispose()
         {
             foreach (Form2 form in forms)
             {
-                if (Field<object>(form, "keyListener") is IMessageFilter listener)
-                {
-                    Application.RemoveMessageFilter(listener);
-                }
                 form.Close();
             }
         }
@@ -146,6 +141,12 @@ namespace gta2checklist.Tests
 
             all.Close();
             Assert.False(Field<System.Windows.Forms.Timer>(all, "timer").Enabled);
+
+            // A closed form in timer mode hears no more keys.
+            form.Close();
+            Form2 other = Open("1");
+            Press(other, "F5");
+            Assert.False(Field<bool>(form, "gameReset"));
         }
 
         [Fact]
@@ -296,6 +297,17 @@ namespace gta2checklist.Tests
                 Press(form, "Return");
                 Until(() => Field<string>(form, "timeString") != held);
 
+                // A reset while paused leaves no pause behind: Enter does nothing, and F6 pauses again.
+                Press(form, "F6");
+                Press(form, "Escape");
+                Press(form, "F5");
+                Until(() => Field<bool>(form, "timing"));
+                DateTime started = Field<DateTime>(form, "startTime");
+                Press(form, "Return");
+                Assert.Equal(started, Field<DateTime>(form, "startTime"));
+                Press(form, "F6");
+                Assert.False(Field<System.Windows.Forms.Timer>(form, "timer").Enabled);
+
                 Form2 external = Open("3");
                 Until(() => Field<int>(external, "player_val") != 0);
                 List<int> sent = new List<int>();
@@ -310,7 +322,7 @@ namespace gta2checklist.Tests
                 Press(external, "F6");
                 Until(() => sent.Count == 4);
                 Assert.Equal(sent[1], sent[3]);
-                Application.RemoveMessageFilter(listener);
+                listener.Dispose();
             }
         }
     }
