@@ -1684,6 +1684,7 @@ namespace gta2checklist
                     else if (mode == 3)
                     {
                         SendKeys.Send("{" + ((Keys)hotkeys[3]).ToString().ToUpper() + "}");
+                        timerPaused = false;
                     }
                 }
             }

@@ -322,6 +322,16 @@ namespace gta2checklist.Tests
                 Press(external, "F6");
                 Until(() => sent.Count == 4);
                 Assert.Equal(sent[1], sent[3]);
+
+                // Esc then Enter resumes once; after that they are the game's own keys again.
+                Press(external, "F6");
+                Press(external, "Escape");
+                Press(external, "Return");
+                Until(() => sent.Count == 9);
+                Press(external, "Escape");
+                Press(external, "Return");
+                Pump(300);
+                Assert.Equal(11, sent.Count);
                 listener.Dispose();
             }
         }
