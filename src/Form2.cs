@@ -1636,7 +1636,7 @@ namespace gta2checklist
                     reset_timer();
                     keyPressed = true;
                 }
-                else if (e.VKCode == 117 && key_settings[0] && player_val != 0)
+                else if (e.VKCode == (int)Keys.F6 && key_settings[0] && player_val != 0)
                 {
                     if (!timerPaused)
                     {
@@ -1667,11 +1667,11 @@ namespace gta2checklist
                     }
                     keyPressed = true;
                 }
-                else if (e.VKCode == 27 && timerPaused && player_val != 0)
+                else if (e.VKCode == (int)Keys.Escape && timerPaused && player_val != 0)
                 {
                     pausedEscape = !pausedEscape;
                 }
-                else if (e.VKCode == 13 && pausedEscape && player_val != 0)
+                else if (e.VKCode == (int)Keys.Enter && pausedEscape && player_val != 0)
                 {
                     pausedEscape = false;
                     if (mode == 2)

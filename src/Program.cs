@@ -23,7 +23,7 @@ namespace gta2checklist
                 settings[i] = byte.Parse(args[i]);
             }
             return new Form2(settings[0], settings[1], settings[2], settings[3], settings[4],
-                new byte[] { 116, 116, 0, 119 }, new bool[] { true },
+                new byte[] { (byte)Keys.F5, (byte)Keys.F5, 0, (byte)Keys.F8 }, new bool[] { true },
                 Color.White, Color.Firebrick, new Font("Microsoft Sans Serif", 15.75F));
         }
     }

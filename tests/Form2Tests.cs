@@ -317,7 +317,7 @@ namespace gta2checklist.Tests
                 Process.Start("xdotool", "windowfocus " + external.Handle).WaitForExit();
                 Press(external, "F6");
                 Until(() => sent.Count == 2);
-                Assert.NotEqual(117, sent[1]);
+                Assert.NotEqual((int)Keys.F6, sent[1]);
                 Assert.True(Field<System.Windows.Forms.Timer>(external, "timer").Enabled);
                 Press(external, "F6");
                 Until(() => sent.Count == 4);
