@@ -1503,7 +1503,7 @@ namespace gta2checklist
         private void panel1_Paint(object sender, PaintEventArgs e)
         {
             Size size = Size.Ceiling(e.Graphics.MeasureString(timeString, panel1.Font));
-            e.Graphics.DrawString(timeString, panel1.Font, timeBrush, panel1.Width - size.Width - 5, (float)((panel1.Height - size.Height) / 2));
+            e.Graphics.DrawString(timeString, panel1.Font, timeBrush, panel1.Width - size.Width - 5, (panel1.Height - size.Height) / 2);
         }
         private void reset_timer()
         {
